@@ -1,25 +1,19 @@
 using UnityEngine;
 
-public class Block : MonoBehaviour
+public partial class Block : MonoBehaviour
 {
 	public GameObject[] objBloke;
 	public GameObject Heart;
 
 	public GameObject bonusLife;
 	public GameObject bonusBomb;
-	public int HP = 3;
-	
-	
-	void Start()
-	{
-	}
 	
 	void OnTriggerEnter2D(Collider2D other)
 	{
 		if(other.gameObject.tag=="Bom")
 		{
-			GameSystem Sys = GameObject.FindObjectOfType(typeof(GameSystem)) as GameSystem;
-			Sys.score=Sys.score+100;
+			Game Sys = GameObject.FindObjectOfType(typeof(Game)) as Game;
+			Sys.Score=Sys.Score+100;
 			//ブロックを消す
 			this.HP--;
 			// At 2 HP the block takes the Heart prefab's sprite as its damaged look.

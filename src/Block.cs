@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Breakable target; HP and Point are set per prefab.
 /// </summary>
-public class Block : MonoBehaviour
+public partial class Block : MonoBehaviour
 {
 
     public int HP;
