@@ -164,6 +164,7 @@ public class Game : MonoBehaviour
     string[] StageName = new string[99];
     void LoadStage()
     {
+        Array.Clear(MyArray);
         TextAsset stage = Resources.Load(StageName[StageNo]) as TextAsset;
         StringReader stage_str = new StringReader(stage.text);
         int jj = 0;
@@ -178,8 +179,6 @@ public class Game : MonoBehaviour
             //1行のi番目のデータを、csvからエディタで入力した配列に格納する
             for (int k = 0; k < i.Length; k++)
             {
-                // MyArray is never cleared, so a shorter stage keeps cells left over from the
-                // previous one.
                 MyArray[jj, k] = i[k];
             }
             jj++;
