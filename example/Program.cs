@@ -52,7 +52,7 @@ public static class Program
         Body(ball, 1);
         ball.AddComponent<AudioSource>();
 
-        GameObject shot = Collider(Host.Prefab("Shot"), "Shot", 0.5f, 0.5f, false);
+        GameObject shot = Collider(Host.Prefab("Shot"), "Shot", 0.2f, 0.2f, false);
         shot.AddComponent<Shot>().SE = Clips("ShotSE", 5);
         shot.AddComponent<AudioSource>();
         Body(shot, 0).mass = 20;
@@ -82,7 +82,7 @@ public static class Program
             game.objClear = clear;
             game.objEnd = end;
 
-            GameObject player = Collider(new GameObject("Player"), "Player", 0.8f, 1, false);
+            GameObject player = Collider(new GameObject("Player"), "Player", 0.8f, 0.9f, false);
             player.transform.position = new Vector3(0, -3.5f, 0);
             Player playerScript = player.AddComponent<Player>();
             playerScript.MySpeed = 1000;
