@@ -30,6 +30,11 @@ public class GameTests
         player = GameObject.Find("Player").GetComponent<Player>();
     }
 
+    Ball BallPrefab
+    {
+        get { return player.objBall.GetComponent<Ball>(); }
+    }
+
     static void Wait(float seconds)
     {
         for (int i = 0; i < Math.Round(seconds / Time.deltaTime); i++)
@@ -196,7 +201,7 @@ public class GameTests
     [Fact]
     public void ItemsCaughtByThePlayerAddTheirPowers()
     {
-        foreach (GameObject item in player.objBall.GetComponent<Ball>().objItem)
+        foreach (GameObject item in BallPrefab.objItem)
         {
             Spawn(item, player.transform.position);
         }
@@ -248,7 +253,7 @@ public class GameTests
         Host.Step();
         Assert.Equal(3, GameObject.FindGameObjectsWithTag("Bom").Length);
 
-        GameObject bom = Spawn(player.objBall.GetComponent<Ball>().objBom, new Vector2(-6.7f, 0));
+        GameObject bom = Spawn(BallPrefab.objBom, new Vector2(-6.7f, 0));
         Host.Step();
         Assert.False(bom);
     }
@@ -257,7 +262,7 @@ public class GameTests
     public void BombHitsRunTheBlockHandlerDamagedSpriteAtTwoAndFlashAtZero()
     {
         GameObject block = Block("HardBlock");
-        Spawn(player.objBall.GetComponent<Ball>().objBom, block.transform.position);
+        Spawn(BallPrefab.objBom, block.transform.position);
         Host.Step();
         Assert.Equal(100, game.Score);
         Assert.Equal(1, block.GetComponent<Block>().HP);
@@ -309,7 +314,7 @@ public class GameTests
     public void NoOutsLeftEndsTheGameClearsBallsAndItemsAndReturnsToTheTitle()
     {
         GameObject ball = Ball(new Vector2(-1.2f, 0), 1, 4);
-        GameObject item = Spawn(player.objBall.GetComponent<Ball>().objItem[0], new Vector2(3, 0));
+        GameObject item = Spawn(BallPrefab.objItem[0], new Vector2(3, 0));
         game.OutCnt = 0;
         Host.Step();
         Assert.Equal(1, game.gameState);
