@@ -127,8 +127,9 @@ public class Ball : MonoBehaviour
             Game gm = objSystem.GetComponent<Game>();
             gm.OutCnt--;
             // The ball is moved off the field so it cannot hit again before it is destroyed after
-            // 3 s, which lets the out sound finish.
+            // 3 s, which lets the out sound finish, and untagged so Game does not refund it.
             transform.position = new Vector2(0, 10);
+            tag = "Untagged";
             Destroy(gameObject, 3);
         }
 
