@@ -30,7 +30,6 @@ public class Ball : MonoBehaviour
         gm.BallCnt--;
 
         Rigidbody2D rigidbody2D = GetComponent<Rigidbody2D>();
-        Vector2 v2 = rigidbody2D.velocity;
         rigidbody2D.velocity = new Vector2(Random.Range(-3f, 3f), 6);
     }
 
