@@ -214,18 +214,18 @@ public class Game : MonoBehaviour
     /// </summary>
     void Info()
     {
-        SendNum sn2 = objCredit.GetComponent<SendNum>();
-        sn2.number = BallCnt.ToString();
-        sn2 = objScore.GetComponent<SendNum>();
-        sn2.number = Score.ToString();
-        sn2 = objKouka.GetComponent<SendNum>();
-        sn2.number = KOUKA.ToString();
-        sn2 = objKyodai.GetComponent<SendNum>();
-        sn2.number = KYODAI.ToString();
-        sn2 = objBakuha.GetComponent<SendNum>();
-        sn2.number = BAKUHA.ToString();
-        sn2 = objHP.GetComponent<SendNum>();
-        sn2.number = HP.ToString();
+        SendNum sn = objCredit.GetComponent<SendNum>();
+        sn.number = BallCnt.ToString();
+        sn = objScore.GetComponent<SendNum>();
+        sn.number = Score.ToString();
+        sn = objKouka.GetComponent<SendNum>();
+        sn.number = KOUKA.ToString();
+        sn = objKyodai.GetComponent<SendNum>();
+        sn.number = KYODAI.ToString();
+        sn = objBakuha.GetComponent<SendNum>();
+        sn.number = BAKUHA.ToString();
+        sn = objHP.GetComponent<SendNum>();
+        sn.number = HP.ToString();
 
     }
 }
