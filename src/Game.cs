@@ -157,11 +157,11 @@ public class Game : MonoBehaviour
         }
     }
 
+    string[] StageName = new string[99];
     /// <summary>
     /// Lines are CSV rows of prefab indices into objBlock, with at most 10 rows and 10 columns. 0
     /// means empty.
     /// </summary>
-    string[] StageName = new string[99];
     void LoadStage()
     {
         Array.Clear(MyArray);
