@@ -35,13 +35,13 @@ public class Enemy : Block
         Vector3 Pos = transform.position;
         // Below y=0 the timer is forced to fire on every frame, and the branch below makes the
         // enemy walk upward until it is back at y >= 0.
-        if(Pos.y < 0){
+        if(Pos.y < Bound){
             AddTime = ActTime;
         }
 
         if(AddTime >= ActTime){
             int rand = Random.Range(0, 5);
-            if (transform.position.y < 0)
+            if (transform.position.y < Bound)
             {
                 rand = 2;
             }
