@@ -10,7 +10,7 @@ using Random = UnityEngine.Random;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/DESIGN.md, through the scenes the example builds.
+/// The game's tests, through the scenes the example builds.
 /// </summary>
 public class GameTests
 {
